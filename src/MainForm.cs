@@ -223,6 +223,8 @@ namespace renroFen
      
         private void MainForm_Load(object sender, EventArgs e)
         {
+            // The form's auto scaling moves the controls after SizeChanged has laid them out.
+            AutoScreenSize();
             CheckTimer.Start();
         }
 
