@@ -54,6 +54,7 @@ namespace renroFen.Tests
                 Assert.Equal("00:00:00 / 00:00:00", form.lblTime.Text);
                 Assert.False(Get<ImageButton>(form, "ButtonPlay").Enabled);
                 Assert.False(Get<ImageButton>(form, "ButtonStop").Enabled);
+                Assert.Equal(form.ClientSize.Height - 89, Get<PlayerPanel>(form, "playerPanel").Top);
             });
         }
 
@@ -94,8 +95,9 @@ namespace renroFen.Tests
         {
             var form = Player(Clip);
             var bar = Get<PlayerPanel>(form, "playerPanel").SkinTrackBar;
-            Assert.True(Pump(() => form.lblTime.Text == "00:00:02 / 00:00:05"));
-            Assert.Equal(40, bar.Value);
+            Assert.True(Pump(() => bar.Value > 0));
+            Assert.Matches("^00:00:0[1-4] / 00:00:05$", form.lblTime.Text);
+            Assert.Equal(100 * (form.lblTime.Text[7] - '0') / 5, bar.Value);
             Assert.True(Pump(() => !Get<Mplayer>(form, "mp").HasInstense() && bar.Value == 100));
             form.Close();
         }

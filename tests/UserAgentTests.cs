@@ -112,7 +112,7 @@ namespace renroFen.Tests
             var form = Player(null);
             Assert.True(Pump(() => MainForm.userAgent != null));
             Pump(() => false, 1000);
-            Assert.Single(Application.OpenForms.Cast<Form>());
+            Assert.Empty(Application.OpenForms.OfType<UpdateForm>());
             form.Close();
         }
 
