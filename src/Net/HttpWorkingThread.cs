@@ -44,55 +44,55 @@ namespace renroFen.Net
             Exception error = null;
             try
             {
-                try
+                string url = this.serverUrl;
+                if (this.requestMethod == obsaViaUserAgent.GET)
                 {
-                    string url = this.serverUrl;
-                    if (this.requestMethod == obsaViaUserAgent.GET)
-                    {
-                        url += "?" + this.requestString;
-                    }
-                    lock (this)
-                    {
-                        this.request = (HttpWebRequest)WebRequest.Create(url);
-                        if (this.cancelled)
-                        {
-                            this.request.Abort();
-                        }
-                    }
-                    this.request.Method = this.requestMethod;
-                    if (this.timeout > 0)
-                    {
-                        this.request.Timeout = this.timeout;
-                    }
-                    if (this.requestMethod == obsaViaUserAgent.POST)
-                    {
-                        byte[] body = Encoding.UTF8.GetBytes(this.requestString);
-                        this.request.ContentType = "application/x-www-form-urlencoded";
-                        using (Stream stream = this.request.GetRequestStream())
-                        {
-                            stream.Write(body, 0, body.Length);
-                        }
-                    }
-                    using (WebResponse reply = this.request.GetResponse())
-                    using (Stream stream = reply.GetResponseStream())
-                    using (MemoryStream memory = new MemoryStream())
-                    {
-                        stream.CopyTo(memory);
-                        response = memory.ToArray();
-                    }
-                    if (this.cache)
-                    {
-                        obsaViaUserAgent.cacheResponse(this.requestString, response);
-                    }
-                }
-                catch (Exception e)
-                {
-                    error = e;
+                    url += "?" + this.requestString;
                 }
                 lock (this)
                 {
-                    this.finished = true;
+                    this.request = (HttpWebRequest)WebRequest.Create(url);
+                    if (this.cancelled)
+                    {
+                        this.request.Abort();
+                    }
                 }
+                this.request.Method = this.requestMethod;
+                if (this.timeout > 0)
+                {
+                    this.request.Timeout = this.timeout;
+                }
+                if (this.requestMethod == obsaViaUserAgent.POST)
+                {
+                    byte[] body = Encoding.UTF8.GetBytes(this.requestString);
+                    this.request.ContentType = "application/x-www-form-urlencoded";
+                    using (Stream stream = this.request.GetRequestStream())
+                    {
+                        stream.Write(body, 0, body.Length);
+                    }
+                }
+                using (WebResponse reply = this.request.GetResponse())
+                using (Stream stream = reply.GetResponseStream())
+                using (MemoryStream memory = new MemoryStream())
+                {
+                    stream.CopyTo(memory);
+                    response = memory.ToArray();
+                }
+                if (this.cache)
+                {
+                    obsaViaUserAgent.cacheResponse(this.requestString, response);
+                }
+            }
+            catch (Exception e)
+            {
+                error = e;
+            }
+            lock (this)
+            {
+                this.finished = true;
+            }
+            try
+            {
                 if (this.listener != null && !this.ingoreResult)
                 {
                     this.listener.onActionResponse(this.requestId, response, this.paramUserDefined, error);
