@@ -190,6 +190,33 @@ namespace renroFen.Tests
         }
 
         [Fact]
+        public void CacheStaysWholeWhileThreadsWriteAndReadIt()
+        {
+            new obsaViaUserAgent("test", 1000, null, obsaViaUserAgent.GET);
+            Exception error = null;
+            var threads = Enumerable.Range(1, 4).Select(n => new Thread(() =>
+            {
+                byte[] reply = Enumerable.Repeat((byte)n, 30 + 7 * n).ToArray();
+                try
+                {
+                    for (int i = 0; i < 20000; i++)
+                    {
+                        obsaViaUserAgent.cacheResponse("r" + n, reply);
+                        byte[] read = obsaViaUserAgent.readFromCache("r" + n);
+                        Assert.True(read == null || read.SequenceEqual(reply));
+                    }
+                }
+                catch (Exception x)
+                {
+                    error = x;
+                }
+            })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            Assert.Null(error);
+        }
+
+        [Fact]
         public void EncodeEscapesAllButLettersDigitsAmpersandAndEquals()
         {
             Assert.Equal("a%20b&c=d%2De%2Ef%7E%2F%25_é", obsaViaUserAgent.encode("a b&c=d-e.f~/%_é"));

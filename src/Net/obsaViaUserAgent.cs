@@ -3,6 +3,7 @@ namespace renroFen.Net
     using System;
     using System.Collections.Generic;
     using System.Net.Sockets;
+    using System.Runtime.CompilerServices;
     using System.Text;
     using System.Threading;
 
@@ -33,16 +34,19 @@ namespace renroFen.Net
             this.requestMethod = requestMethod;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static void addWorkingThread(HttpWorkingThread thread)
         {
             workingThreads.Add(thread);
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static void removeWorkingThread(HttpWorkingThread thread)
         {
             workingThreads.Remove(thread);
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static void cacheResponse(string requestString, byte[] response)
         {
             if (response != null)
@@ -51,6 +55,7 @@ namespace renroFen.Net
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static byte[] readFromCache(string requestString)
         {
             ResponseRecord record = null;
@@ -204,10 +209,13 @@ namespace renroFen.Net
 
         public bool cancelLastAction(bool ingoreResult)
         {
-            int count = workingThreads.Count;
-            // Only the most recently registered worker is cancelled. Entries leave the list
-            // through removeWorkingThread.
-            return ((count > 0) && ((HttpWorkingThread)workingThreads[count - 1]).cancel(ingoreResult));
+            lock (typeof(obsaViaUserAgent))
+            {
+                int count = workingThreads.Count;
+                // Only the most recently registered worker is cancelled. Entries leave the list
+                // through removeWorkingThread, which takes this same lock.
+                return ((count > 0) && ((HttpWorkingThread)workingThreads[count - 1]).cancel(ingoreResult));
+            }
         }
 
         public bool cancelAction(Thread action)
