@@ -84,7 +84,12 @@ namespace renroFen
 
                 lblStatus.Text = GetShortName(Path.GetFileName(mp.Filename));
 
-                mp.Volume = Volume.Value;
+                // A new start plays, so a pause and its images end here; a mute stays.
+                ButtonPlay.HoverImage = Resources.ButtonPlayHover;
+                ButtonPlay.NormalImage = Resources.ButtonPlay;
+                ButtonPlay.DownImage = Resources.ButtonPlayDown;
+                ButtonPlay.m_bChanged = false;
+                mp.Volume = ButtonVolume.m_bChanged ? 0 : Volume.Value;
                 if (mp.mediaType == MediaType.File)
                 {
                     // Seek to the last media.
@@ -95,7 +100,7 @@ namespace renroFen
                         // in seconds, as written by quit(). Only a matching file is resumed.
                         if (last.StartsWith(mp.Filename.ToLower()))
                         {
-                            int i = last.IndexOf(':', 2);
+                            int i = last.LastIndexOf(':');
                             string time_pos = last.Substring(i + 1);
                             double time = double.Parse(time_pos);
                             seek(time);
@@ -369,6 +374,12 @@ namespace renroFen
             Playtimer.Stop();
             playerPanel.SkinTrackBar.Value = 0;
             lblTime.Text = "00:00:00/00:00:00";
+
+            // Stop also ends a pause, so the next Play starts the file again.
+            ButtonPlay.HoverImage = Resources.ButtonPlayHover;
+            ButtonPlay.NormalImage = Resources.ButtonPlay;
+            ButtonPlay.DownImage = Resources.ButtonPlayDown;
+            ButtonPlay.m_bChanged = false;
         }
 
         private void Volume_ValueChanged(object sender, EventArgs e)
@@ -464,6 +475,7 @@ namespace renroFen
         {
             var aboutForm = new FormAbout();
             aboutForm.ShowDialog(this);
+            aboutForm.Dispose();
         }
   
         public void DoVersionCheck(string str)
@@ -474,8 +486,8 @@ namespace renroFen
 
 
             JsonString version = (JsonString)obj["version"];
-            // Versions are compared as strings, so "1.1.0" counts as older than "1.2.0".
-            if (m_strVersion.CompareTo(((JsonString)version).ToString()) < 0)
+            // Versions are compared part by part as numbers, so "1.9.0" counts as older than "1.10.0".
+            if (new Version(m_strVersion) < new Version(((JsonString)version).ToString()))
             {
                 m_message = (JsonString)obj["message"];
                 m_url = (JsonString)obj["url"]; 

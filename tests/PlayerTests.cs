@@ -120,6 +120,14 @@ namespace renroFen.Tests
             Click(form, "ButtonStop");
             Click(form, "ButtonPlay");
             Assert.True(mp.HasInstense());
+            Click(form, "ButtonPlay");
+            Click(form, "ButtonStop");
+            Click(form, "ButtonPlay");
+            Assert.True(mp.HasInstense());
+            Assert.False(play.m_bChanged);
+            Click(form, "ButtonPlay");
+            Call(form, "start", "file://" + Clip);
+            Assert.False(play.m_bChanged);
             form.Close();
         }
 
@@ -189,6 +197,14 @@ namespace renroFen.Tests
             Call(form, "quit");
             form.Close();
             form = Player(Clip, true);
+            Assert.True(Pump(() => Get<Mplayer>(form, "mp").Time_Pos >= 2, 1500));
+            form.Close();
+            string named = Path.Combine(Home, "take 10:30.flv");
+            File.Copy(Clip, named, true);
+            var setting = new Setting();
+            setting[SetVars.LastMedia] = named.ToLower() + ":2";
+            setting.WriteSetting();
+            form = Player(named, true);
             Assert.True(Pump(() => Get<Mplayer>(form, "mp").Time_Pos >= 2, 1500));
             form.Close();
         }
