@@ -108,7 +108,6 @@ namespace renroFen.JSON
                     obj[name] = this.parseValue();
                 }
                 while (this.skip(','));
-                this.peek();
                 this.expect("}");
             }
             return obj;
@@ -125,7 +124,6 @@ namespace renroFen.JSON
                     list.Add(this.parseValue());
                 }
                 while (this.skip(','));
-                this.peek();
                 this.expect("]");
             }
             return list;
