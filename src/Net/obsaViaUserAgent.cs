@@ -84,10 +84,10 @@ namespace renroFen.Net
                 // of the buffer come first, then any remainder from index 0.
                 int length = Math.Min(cache.Length - record.startIndex, record.size);
                 Array.Copy(cache, record.startIndex, buffer, 0, length);
-                int destinationIndex = record.size - length;
-                if (destinationIndex > 0)
+                int remainder = record.size - length;
+                if (remainder > 0)
                 {
-                    Array.Copy(cache, 0, buffer, length, destinationIndex);
+                    Array.Copy(cache, 0, buffer, length, remainder);
                 }
             }
             return buffer;
@@ -117,21 +117,21 @@ namespace renroFen.Net
             int count = actionRecords.Count;
             if (count > 0)
             {
-                ResponseRecord local0 = actionRecords[count - 1];
+                ResponseRecord last = actionRecords[count - 1];
                 // The new reply goes right after the newest record and wraps modulo the buffer
                 // size. With a cache of 100 bytes and a last record at start 90 with size 20, the
                 // next one starts at 110 % 100 = 10.
-                startIndex = (local0.startIndex + local0.size) % cache.Length;
+                startIndex = (last.startIndex + last.size) % cache.Length;
             }
             // If the reply runs past the end of the buffer, it is split in two. With a cache of
             // 100, a 30-byte reply at start 90 puts 10 bytes at 90..99 and the remaining 20 bytes
             // at 0..19.
             int length = Math.Min(cache.Length - startIndex, response.Length);
             Array.Copy(response, 0, cache, startIndex, length);
-            int destinationIndex = response.Length - length;
-            if (destinationIndex > 0)
+            int remainder = response.Length - length;
+            if (remainder > 0)
             {
-                Array.Copy(response, length, cache, 0, destinationIndex);
+                Array.Copy(response, length, cache, 0, remainder);
             }
             ar.startIndex = startIndex;
             ar.size = response.Length;
@@ -155,7 +155,6 @@ namespace renroFen.Net
             }
             actionRecords.RemoveAt(0);
             cacheSizeFree += record.size;
-            record = null;
             return true;
         }
 
@@ -182,9 +181,9 @@ namespace renroFen.Net
                 // The worker gets the cache flag and the request string so it can store the reply
                 // through cacheResponse. The worker is registered before its thread starts, so
                 // cancelLastAction can see it at once.
-                HttpWorkingThread thread2 = new HttpWorkingThread(listener, cache, requestId, this.serverUrl, this.requestMethod, requestString, paramUserDefined, timeout);
-                addWorkingThread(thread2);
-                (thread = new Thread(new ThreadStart(thread2.doRequest))).Start();
+                HttpWorkingThread worker = new HttpWorkingThread(listener, cache, requestId, this.serverUrl, this.requestMethod, requestString, paramUserDefined, timeout);
+                addWorkingThread(worker);
+                (thread = new Thread(new ThreadStart(worker.doRequest))).Start();
             }
             return thread;
         }
@@ -195,11 +194,11 @@ namespace renroFen.Net
         /// </summary>
         public static Thread actionExternalRequest(obsaViaActionListener listener, int requestId, string serverUrl, string requestMethod, string requestString, object paramUserDefined, int timeout)
         {
-            HttpWorkingThread thread = new HttpWorkingThread(listener, false, requestId, serverUrl, requestMethod, requestString, paramUserDefined, timeout);
-            addWorkingThread(thread);
-            Thread thread2 = new Thread(new ThreadStart(thread.doRequest));
-            thread2.Start();
-            return thread2;
+            HttpWorkingThread worker = new HttpWorkingThread(listener, false, requestId, serverUrl, requestMethod, requestString, paramUserDefined, timeout);
+            addWorkingThread(worker);
+            Thread thread = new Thread(new ThreadStart(worker.doRequest));
+            thread.Start();
+            return thread;
         }
 
         public bool cancelLastAction()
