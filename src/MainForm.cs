@@ -195,13 +195,11 @@ namespace renroFen
                 int length = (int)mp.Length;
                 if (time != 0 && length != 0)
                 {
-                    string strTime = null;
                     // Splits seconds into hh:mm:ss, for example 3725 s gives "01:02:05".
-                    strTime = ReturnTimeFormat(time /3600) + ":" + ReturnTimeFormat(time / 60 % 60) + ":" + ReturnTimeFormat(time % 60);
+                    string strTime = ReturnTimeFormat(time /3600) + ":" + ReturnTimeFormat(time / 60 % 60) + ":" + ReturnTimeFormat(time % 60);
 
 
-                    string strLength = null;
-                    strLength = ReturnTimeFormat(length / 3600) + ":" + ReturnTimeFormat(length / 60 % 60) + ":" + ReturnTimeFormat(length % 60);
+                    string strLength = ReturnTimeFormat(length / 3600) + ":" + ReturnTimeFormat(length / 60 % 60) + ":" + ReturnTimeFormat(length % 60);
 
                     lblTime.Text = strTime + " / " + strLength;
                     // The seek bar is a 0-100 percentage. Integer division truncates: 30 s of 120
@@ -422,21 +420,19 @@ namespace renroFen
             {
                 // Converts the bar percentage into seconds for the preview label only. The actual
                 // seek happens on MouseUp.
-                double barVaule = (double)playerPanel.SkinTrackBar.Value / 100.0f;
+                double barVaule = playerPanel.SkinTrackBar.Value / 100.0f;
                 int length = (int)mp.Length;
                 int time = (int)(barVaule * length);
                 if (time != 0 && length != 0)
                 {
 
-                    string strTime = null;
-                    strTime = ReturnTimeFormat(time / 3600) + ":" + ReturnTimeFormat(time / 60 % 60) + ":" + ReturnTimeFormat(time % 60);
+                    string strTime = ReturnTimeFormat(time / 3600) + ":" + ReturnTimeFormat(time / 60 % 60) + ":" + ReturnTimeFormat(time % 60);
 
 
-                    string strLength = null;
-                    strLength = ReturnTimeFormat(length / 3600) + ":" + ReturnTimeFormat(length / 60 % 60) + ":" + ReturnTimeFormat(length % 60);
+                    string strLength = ReturnTimeFormat(length / 3600) + ":" + ReturnTimeFormat(length / 60 % 60) + ":" + ReturnTimeFormat(length % 60);
 
                     lblTime.Text = strTime + " / " + strLength;
-                    playerPanel.SkinTrackBar.Value = (int)((100 * time) / length);
+                    playerPanel.SkinTrackBar.Value = (100 * time) / length;
                     SkinTrackBarVaule = playerPanel.SkinTrackBar.Value;
 
                 }
@@ -487,7 +483,7 @@ namespace renroFen
 
             JsonString version = (JsonString)obj["version"];
             // Versions are compared part by part as numbers, so "1.9.0" counts as older than "1.10.0".
-            if (new Version(m_strVersion) < new Version(((JsonString)version).ToString()))
+            if (new Version(m_strVersion) < new Version(version.ToString()))
             {
                 m_message = (JsonString)obj["message"];
                 m_url = (JsonString)obj["url"]; 
@@ -501,10 +497,10 @@ namespace renroFen
 
         private void ShowCheckVersionMessage()
         {
-            UpdateForm aboutForm = new UpdateForm();
-            aboutForm.richTextMessage.Text = m_message.ToString();
-            aboutForm.m_URL = m_url.ToString();
-            aboutForm.ShowDialog(this);
+            UpdateForm updateForm = new UpdateForm();
+            updateForm.richTextMessage.Text = m_message.ToString();
+            updateForm.m_URL = m_url.ToString();
+            updateForm.ShowDialog(this);
         }
 
         private void CheckTimer_Tick(object sender, EventArgs e)
